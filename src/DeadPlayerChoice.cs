@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class DeadPlayerChoice : MonoBehaviour
+{
+    public GameObject[] Players;
+    private int DeadIndex;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // GetInt yields 0 when rocketIndex was never saved; it must index Players.
+        DeadIndex = PlayerPrefs.GetInt("rocketIndex");
+        Players[DeadIndex].SetActive(true);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}
