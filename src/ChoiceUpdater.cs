@@ -23,7 +23,7 @@ public class ChoiceUpdater : MonoBehaviour
     {
         // PlayerPrefs.GetInt returns 0 for a missing key, so the first models are shown by
         // default.
-        PlayerIndex = PlayerPrefs.GetInt("rocketIndex");
+        PlayerIndex = PlayerPrefs.GetInt("playerIndex");
         RocketIndex = PlayerPrefs.GetInt("rocketIndex");
     }
 
@@ -32,7 +32,7 @@ public class ChoiceUpdater : MonoBehaviour
     void Start()
     {
 
-        PlayerIndex = PlayerPrefs.GetInt("rocketIndex");
+        PlayerIndex = PlayerPrefs.GetInt("playerIndex");
         RocketIndex = PlayerPrefs.GetInt("rocketIndex");
 
 

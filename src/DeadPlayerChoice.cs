@@ -8,8 +8,8 @@ public class DeadPlayerChoice : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // GetInt yields 0 when rocketIndex was never saved; it must index Players.
-        DeadIndex = PlayerPrefs.GetInt("rocketIndex");
+        // GetInt yields 0 when playerIndex was never saved; it must index Players.
+        DeadIndex = PlayerPrefs.GetInt("playerIndex");
         Players[DeadIndex].SetActive(true);
     }
 

@@ -224,7 +224,7 @@ public class RocketSale : MonoBehaviour
 
     /// <summary>
     /// Buys special rocket 1 for 10500 coins, or just reselects it once owned. The choice goes to
-    /// "hoverIndex", not "rocketIndex".
+    /// "rocketIndex", the key the run reads.
     /// </summary>
     public void specialRocket1(int ButtonNumber)
     {
@@ -238,7 +238,7 @@ public class RocketSale : MonoBehaviour
 
                 RocketIndex = ButtonNumber;
                 ButtonIndex = ButtonNumber;
-                PlayerPrefs.SetInt("hoverIndex", ButtonNumber);
+                PlayerPrefs.SetInt("rocketIndex", ButtonNumber);
 
                 PlayerPrefs.SetInt("specialRocket1Bought", 1);
                 SpecialRocket1Bought = true;
@@ -256,7 +256,7 @@ public class RocketSale : MonoBehaviour
         {
             RocketIndex = ButtonNumber;
             ButtonIndex = ButtonNumber;
-            PlayerPrefs.SetInt("hoverIndex", ButtonNumber);
+            PlayerPrefs.SetInt("rocketIndex", ButtonNumber);
         }
     }
     public void CoinFinishDialogueClose()
@@ -277,7 +277,7 @@ public class RocketSale : MonoBehaviour
 
                 RocketIndex = ButtonNumber;
                 ButtonIndex = ButtonNumber;
-                PlayerPrefs.SetInt("hoverIndex", ButtonNumber);
+                PlayerPrefs.SetInt("rocketIndex", ButtonNumber);
 
                 PlayerPrefs.SetInt("specialRocket2Bought", 1);
                 SpecialRocket2Bought = true;
@@ -294,7 +294,7 @@ public class RocketSale : MonoBehaviour
         {
             RocketIndex = ButtonNumber;
             ButtonIndex = ButtonNumber;
-            PlayerPrefs.SetInt("hoverIndex", ButtonNumber);
+            PlayerPrefs.SetInt("rocketIndex", ButtonNumber);
         }
     }
 
