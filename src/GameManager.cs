@@ -42,7 +42,7 @@ public class GameManager : MonoBehaviour
             return;
         }
         score += Time.deltaTime * modifierScore;
-        scoreText.text = score.ToString("0");
+        scoreText.text = ((int)score).ToString();
     }
 
     public void GetCoin()
@@ -65,7 +65,7 @@ public class GameManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("BestScore", (int)score);
         }
-        Debug.Log("Dead with score " + score.ToString("0") + " and coins " + coins);
+        Debug.Log("Dead with score " + (int)score + " and coins " + coins);
 
         reviveMenu.SetActive(true);
         reviveTimer.updateTime(reviveTimer.maxTime);

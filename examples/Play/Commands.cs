@@ -45,66 +45,58 @@ public static class Commands
         int space = line.IndexOf(' ');
         string command = space < 0 ? line : line.Substring(0, space);
         string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
-        float seconds;
+        Action<string> action = null;
         switch (command)
         {
-            case "wait":
-                if (!float.TryParse(rest, NumberStyles.Float, Invariant, out seconds) || seconds < 0)
-                {
-                    break;
-                }
-                Host.Run(seconds);
-                return;
-            case "swipe":
-                if (Swipe(rest))
-                {
-                    return;
-                }
-                break;
-            case "click":
-                if (rest.Length > 0)
-                {
-                    Safely(() => Click(rest));
-                    Host.Frame(FrameTime);
-                    return;
-                }
-                break;
-            case "press":
-                if (rest.Length > 0)
-                {
-                    Safely(() => Press(rest));
-                    Host.Frame(FrameTime);
-                    return;
-                }
-                break;
-            case "scene":
-                if (rest.Length > 0)
-                {
-                    Safely(() => SceneManager.LoadScene(rest));
-                    Host.Frame(FrameTime);
-                    return;
-                }
-                break;
-            case "show":
-                if (rest.Length > 0)
-                {
-                    Show(rest);
-                    Host.Frame(FrameTime);
-                    return;
-                }
-                break;
-            case "prefs":
-                foreach (string key in Keys)
-                {
-                    if (PlayerPrefs.HasKey(key))
-                    {
-                        Console.WriteLine(key + "=" + PlayerPrefs.GetInt(key));
-                    }
-                }
-                Host.Frame(FrameTime);
-                return;
+            case "click": action = Click; break;
+            case "press": action = Press; break;
+            case "scene": action = LoadScene; break;
+            case "show": action = Show; break;
         }
-        Console.WriteLine("unknown command: " + line);
+        float seconds;
+        if (command == "wait" && float.TryParse(rest, NumberStyles.Float, Invariant, out seconds) && seconds >= 0)
+        {
+            Host.Run(seconds);
+        }
+        else if (command == "swipe" && Swipe(rest))
+        {
+            // Swipe played its frames.
+        }
+        else if (command == "prefs" && rest.Length == 0)
+        {
+            Prefs();
+            Host.Frame(FrameTime);
+        }
+        else if (action != null && rest.Length > 0)
+        {
+            Safely(() => action(rest));
+            Host.Frame(FrameTime);
+        }
+        else
+        {
+            Console.WriteLine("unknown command: " + line);
+        }
+    }
+
+    static void LoadScene(string name)
+    {
+        if (Array.IndexOf(Scenes.Build, name) < 0)
+        {
+            Console.WriteLine("scene: " + name + " is not in the build list (" + string.Join(", ", Scenes.Build) + ")");
+            return;
+        }
+        SceneManager.LoadScene(name);
+    }
+
+    static void Prefs()
+    {
+        foreach (string key in Keys)
+        {
+            if (PlayerPrefs.HasKey(key))
+            {
+                Console.WriteLine(key + "=" + PlayerPrefs.GetInt(key));
+            }
+        }
     }
 
     /// <summary>A finger's drag of 200 pixels from the middle of the screen: three frames.</summary>
@@ -146,29 +138,36 @@ public static class Commands
         }
         string name = target.Substring(dot + 1);
         MethodInfo method = null;
+        int arity = arg == null ? 0 : 1;
         foreach (MethodInfo candidate in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
         {
-            if (candidate.Name == name && candidate.GetParameters().Length == (arg == null ? 0 : 1))
+            if (candidate.Name == name && candidate.GetParameters().Length == arity)
             {
                 method = candidate;
             }
         }
         if (method == null)
         {
-            Console.WriteLine("click: no public method " + type.Name + "." + name + (arg == null ? "()" : "(ARG)"));
+            Console.WriteLine("click: no public method " + type.Name + "." + name + " with " + arity + " parameter(s)");
             return;
         }
         object holder = null;
         if (!method.IsStatic)
         {
-            holder = typeof(Object).GetMethod("FindObjectOfType", Type.EmptyTypes).MakeGenericMethod(type).Invoke(null, null);
+            MethodInfo find = typeof(Object).GetMethod("FindObjectOfType", Type.EmptyTypes);
+            holder = find.MakeGenericMethod(type).Invoke(null, null);
             if (holder == null)
             {
                 Console.WriteLine("click: no active " + type.Name);
                 return;
             }
         }
-        object[] args = arg == null ? new object[0] : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
+        object[] args = new object[arity];
+        if (arity == 1 && !TryConvert(arg, method.GetParameters()[0].ParameterType, out args[0]))
+        {
+            Console.WriteLine("click: can't read " + arg + " as a " + method.GetParameters()[0].ParameterType.Name);
+            return;
+        }
         try
         {
             method.Invoke(holder, args);
@@ -179,20 +178,23 @@ public static class Commands
         }
     }
 
-    static object Convert(string arg, Type type)
+    /// <summary>
+    /// A number or a bool as such; a GameObject or Transform by its name, as an Inspector reference
+    /// may name a hidden object too.
+    /// </summary>
+    static bool TryConvert(string arg, Type type, out object value)
     {
-        if (type == typeof(int)) return int.Parse(arg, Invariant);
-        if (type == typeof(float)) return float.Parse(arg, Invariant);
-        if (type == typeof(bool)) return bool.Parse(arg);
-        if (type == typeof(string)) return arg;
-        GameObject named = GameObject.Find(arg);
-        if (named == null)
-        {
-            throw new ArgumentException("no active object named " + arg);
-        }
-        if (type == typeof(GameObject)) return named;
-        if (type == typeof(Transform)) return named.transform;
-        throw new ArgumentException("can't pass " + arg + " as a " + type.Name);
+        int i;
+        float f;
+        bool b;
+        value = null;
+        if (type == typeof(int) && int.TryParse(arg, NumberStyles.Integer, Invariant, out i)) value = i;
+        else if (type == typeof(float) && float.TryParse(arg, NumberStyles.Float, Invariant, out f)) value = f;
+        else if (type == typeof(bool) && bool.TryParse(arg, out b)) value = b;
+        else if (type == typeof(string)) value = arg;
+        else if (type == typeof(GameObject)) value = Named(arg);
+        else if (type == typeof(Transform) && Named(arg) != null) value = Named(arg).transform;
+        return value != null;
     }
 
     /// <summary>The Button on NAME, or with N the Nth Button (from 0) among its children.</summary>
@@ -236,14 +238,7 @@ public static class Commands
     /// <summary>Prints the object's active state, position, and its Text, Image fill or Slider value.</summary>
     static void Show(string name)
     {
-        GameObject found = null;
-        foreach (GameObject go in Host.AllObjects)
-        {
-            if (go.name == name && (found == null || (!found.activeInHierarchy && go.activeInHierarchy)))
-            {
-                found = go;
-            }
-        }
+        GameObject found = Named(name);
         if (found == null)
         {
             Console.WriteLine("show: no object named " + name);
@@ -259,6 +254,20 @@ public static class Commands
         Slider slider = found.GetComponent<Slider>();
         if (slider != null) line += string.Format(Invariant, " value={0:0.00}", slider.value);
         Console.WriteLine(line);
+    }
+
+    /// <summary>The object of the loaded scenes with that name, an active one first, or null.</summary>
+    static GameObject Named(string name)
+    {
+        GameObject found = null;
+        foreach (GameObject go in Host.AllObjects)
+        {
+            if (go.name == name && (found == null || (!found.activeInHierarchy && go.activeInHierarchy)))
+            {
+                found = go;
+            }
+        }
+        return found;
     }
 
     /// <summary>An exception is printed and kept, and the game goes on, as in Unity.</summary>

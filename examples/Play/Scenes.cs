@@ -10,13 +10,16 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
+    /// <summary>The build list: build index -> scene name.</summary>
+    public static readonly string[] Build = { "GameStart", "Game - Bug", "Preloader_Home", "WeaponSelection" };
+
     /// <summary>
     /// Sets the build list and builds each scene's objects as it loads. Safe to call again (after
     /// Host.Reset, say): the handler is never subscribed twice.
     /// </summary>
     public static void Install()
     {
-        Host.SetBuildScenes("GameStart", "Game - Bug", "Preloader_Home", "WeaponSelection");
+        Host.SetBuildScenes(Build);
         SceneManager.sceneLoaded -= OnSceneLoaded;
         SceneManager.sceneLoaded += OnSceneLoaded;
     }
@@ -96,7 +99,7 @@ public static class Scenes
         shop.shopButtonPrefab = ButtonPrefab("ShopButton");
         shop.shopButtonContainer = Obj("ShopButtons", shop.gameObject);
         shop.players = Many("ShopPlayer", 5, shop.gameObject, false);
-        var camera = Obj("Main Camera");
+        var camera = Obj("Main Camera").At(0, 1, -10);
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
 
@@ -165,7 +168,8 @@ public static class Scenes
         var timer = reviveTimer.AddComponent<Timer>();
         var deathMenu = Off(Obj("DeathMenu", canvas));
         var deathRelive = deathMenu.AddComponent<Relive>();
-        Obj("HomeButton", deathMenu).AddComponent<Button>().onClick.AddListener(() => deathRelive.SceneAfterDeath());
+        Obj("HomeButton", deathMenu).AddComponent<Button>().onClick
+            .AddListener(() => deathRelive.SceneAfterDeath());
         timer.deathMenu = deathMenu;
         timer.reviveMenu = reviveMenu;
         timer.timeDisplay = timeDisplay;
@@ -282,29 +286,33 @@ public static class Scenes
         }
 
         // Traffic: two wide triggers start the trains and buses, which drive to their waypoints.
-        Box(Obj("TriggerTrain").At(0, 2, 90), 20, 4, 1, true).gameObject.AddComponent<TriggerTrain>();
-        Box(Obj("TriggerBus").At(0, 2, 140), 20, 4, 1, true).gameObject.AddComponent<TriggerBus>();
-        Mover("TrainMove_Fast", Right, 450).AddComponent<TrainMove_Fast>().Bumper = Bumpers("TrainFastBumper", Right, 450);
-        Mover("TrainMove_Slow", Left, 470).AddComponent<TrainMove_Slow>().Bumper = Bumpers("TrainSlowBumper", Left, 470);
-        Mover("Bus_Move_fast", Right, 500).AddComponent<Bus_Move_fast>().Bumper = Bumpers("BusFastBumper", Right, 500);
-        Mover("Bus_Move_Slow", Left, 520).AddComponent<Bus_Move_Slow>().Bumper = Bumpers("BusSlowBumper", Left, 520);
+        Trigger("TriggerTrain", 90).AddComponent<TriggerTrain>();
+        Trigger("TriggerBus", 140).AddComponent<TriggerBus>();
+        var fastTrain = Mover("TrainMove_Fast", Right, 450).AddComponent<TrainMove_Fast>();
+        fastTrain.Bumper = Bumpers(fastTrain);
+        var slowTrain = Mover("TrainMove_Slow", Left, 470).AddComponent<TrainMove_Slow>();
+        slowTrain.Bumper = Bumpers(slowTrain);
+        var fastBus = Mover("Bus_Move_fast", Right, 500).AddComponent<Bus_Move_fast>();
+        fastBus.Bumper = Bumpers(fastBus);
+        var slowBus = Mover("Bus_Move_Slow", Left, 520).AddComponent<Bus_Move_Slow>();
+        slowBus.Bumper = Bumpers(slowBus);
 
         // Props that animate, sound or flicker as the runner comes.
-        Obj("Player").At(0, 0, 0);
-        Box(Obj("TriggerBirdFly").At(0, 2, 380), 20, 4, 1, true).gameObject
-            .AddComponent<TriggerBirdFly>().Bumper = Bumpers("BirdBumper", 0, 380);
+        Obj("Player");
+        var bird = Trigger("TriggerBirdFly", 380).AddComponent<TriggerBirdFly>();
+        bird.Bumper = Bumpers(bird);
         Obj("Starter").At(8, 0, 650);
         Obj("ActivateTrain").At(8, 0, 700).AddComponent<ActivateTrain>();
         var train = Obj("Train").At(8, 0, 350);
         train.AddComponent<Animator>();
         train.AddComponent<Train>();
-        var animBus = Box(Obj("AnimBusTriggers").At(0, 2, 320), 20, 4, 1, true).gameObject.AddComponent<AnimBusTriggers>();
+        var animBus = Trigger("AnimBusTriggers", 320).AddComponent<AnimBusTriggers>();
         animBus.anim1 = Obj("AnimBus").At(8, 0, 330).AddComponent<Animator>();
         animBus.anim2 = Obj("AnimCar").At(-8, 0, 330).AddComponent<Animator>();
-        var hatch = Box(Obj("TriggerHatch").At(0, 2, 340), 20, 4, 1, true).gameObject.AddComponent<TriggerHatch>();
+        var hatch = Trigger("TriggerHatch", 340).AddComponent<TriggerHatch>();
         hatch.anim1 = Obj("Hatch").At(8, 0, 345).AddComponent<Animator>();
         hatch.anim2 = Obj("Pole").At(-8, 0, 345).AddComponent<Animator>();
-        var toll = Box(Obj("TriggerToll").At(0, 2, 360), 20, 4, 1, true).gameObject.AddComponent<TriggerToll>();
+        var toll = Trigger("TriggerToll", 360).AddComponent<TriggerToll>();
         toll.anim = Obj("Toll").At(0, 4, 365).AddComponent<Animator>();
         var light = Obj("FlickeringLight").At(6, 4, 420);
         light.AddComponent<Light>();
@@ -424,6 +432,12 @@ public static class Scenes
         Box(Obj(tag).At(x, 1.5f, z), 2, 3, 1, false).gameObject.tag = tag;
     }
 
+    /// <summary>A trigger box across the whole track (20 wide, 4 high, 1 deep).</summary>
+    static GameObject Trigger(string name, float z)
+    {
+        return Box(Obj(name).At(0, 2, z), 20, 4, 1, true).gameObject;
+    }
+
     /// <summary>A train or bus in a lane, with its child "Start" trigger.</summary>
     static GameObject Mover(string name, float x, float z)
     {
@@ -432,15 +446,16 @@ public static class Scenes
         return mover;
     }
 
-    /// <summary>Three waypoints back along the track from z, 25 apart.</summary>
-    static Transform[] Bumpers(string prefix, float x, float z)
+    /// <summary>Three waypoints back along the mover's lane, 25 apart.</summary>
+    static Transform[] Bumpers(Component mover)
     {
-        var bumpers = Many(prefix, 3, null, true);
+        Vector3 from = mover.transform.position;
+        var bumpers = new Transform[3];
         for (int i = 0; i < bumpers.Length; i++)
         {
-            bumpers[i].At(x, 0, z - 25 * (i + 1));
+            bumpers[i] = Obj(mover.name + " Bumper" + (i + 1)).At(from.x, 0, from.z - 25 * (i + 1)).transform;
         }
-        return Transforms(bumpers);
+        return bumpers;
     }
 
     /// <summary>Container children, each with two children: the 2nd holds the price Text.</summary>
