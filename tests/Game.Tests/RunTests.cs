@@ -280,12 +280,33 @@ public class RunTests : GameTest
         Assert.True(Obj("TollSound").GetComponent<AudioSource>().isPlaying);
         Assert.True(Obj("TriggerBirdFly").GetComponent<TriggerBirdFly>().MoveBus);
         Assert.True(runner.isRunning);
+
+        // Near the runner of a started game, the light flickers.
+        Do("wait 1");
+        Light light = Obj("FlickeringLight").GetComponent<Light>();
+        bool wentOff = false;
+        for (int frame = 0; frame < 10; frame++)
+        {
+            Host.Frame(1f / 60f);
+            wentOff |= !light.enabled;
+        }
+        Assert.True(wentOff);
     }
 
     [Fact]
-    public void A_JetEffect_touch_plays_the_death_effect_unless_jumping()
+    public void A_Vehicle_touch_tells_the_camera_and_a_JetEffect_touch_plays_the_death_effect()
     {
         StartRun();
+        CameraMotor camera = Object.FindObjectOfType<CameraMotor>();
+        PutAhead("Vehicle", 3f);
+        bool onVehicle = false;
+        for (int frame = 0; frame < 20; frame++)
+        {
+            Host.Frame(1f / 60f);
+            onVehicle |= camera.onVechicle;
+        }
+        Assert.True(onVehicle);
+
         PutAhead("JetEffect", 3f);
 
         Do("wait 0.3");
