@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class CoinRotation : MonoBehaviour
 {
-    void update()
+    void Update()
     {
         transform.Rotate(0, 5, 0);
     }

@@ -14,7 +14,7 @@ public class TriggerTrain : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts both trains and stops both buses through their shared static flags.
+    /// Starts the trains, ActivateTrain's too, and stops both buses through their shared static flags.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
@@ -23,6 +23,7 @@ public class TriggerTrain : MonoBehaviour
         {
             TrainMove_Fast.MoveBird = true;
             TrainMove_Slow.MoveTrainSlow = true;
+            ActivateTrain.Activate = true;
             Bus_Move_fast.MoveBus =false;
             Bus_Move_Slow.MoveBusSlow = false;
         }

@@ -253,6 +253,7 @@ public static class Scenes
             var coin = Pickup("Coin" + (i + 1), 0, coinsAt[i]);
             var spin = coin.AddComponent<Animator>();
             coin.AddComponent<Coin>();
+            coin.AddComponent<CoinRotation>();
             coin.AddComponent<CoinSpark>().anim1 = spin;
             coin.AddComponent<MagnetTrigger>();
             coin.AddComponent<Test>().Spark = Obj("Spark", coin);

@@ -70,6 +70,12 @@ public class RunTests : GameTest
     public void Running_through_coins_counts_them_and_hides_them()
     {
         StartRun();
+        // CoinRotation turns a coin by itself, with Test's spin off.
+        Transform coin = Obj("Coin4").transform;
+        coin.GetComponent<Test>().enabled = false;
+        Quaternion turn = coin.rotation;
+        Host.Frame(1f / 60f);
+        Assert.NotEqual(turn, coin.rotation);
 
         Do("wait 1.2");
 
@@ -250,7 +256,23 @@ public class RunTests : GameTest
         Vector3 trainStart = Obj("TrainMove_Fast").transform.position;
         Vector3 busStart = Obj("Bus_Move_Slow").transform.position;
 
-        Do("wait 5");
+        // TriggerTrain, passed at about 3 s, starts ActivateTrain's train: it reaches Starter, then
+        // hides five seconds after it started.
+        Do("wait 2");
+        Transform activateTrain = Obj("ActivateTrain").transform;
+        Vector3 activateTrainStart = activateTrain.position;
+        int frames = 0;
+        while (activateTrain.position == activateTrainStart && frames++ < 120)
+        {
+            Host.Frame(1f / 60f);
+        }
+        Do("wait 1");
+        Assert.Equal(Obj("Starter").transform.position, activateTrain.position);
+        Do("wait 3.9");
+        Assert.True(Active("ActivateTrain"));
+        Do("wait 0.2");
+        Assert.False(Active("ActivateTrain"));
+
         Assert.True(TrainMove_Fast.MoveBird);
         Assert.True(TrainMove_Slow.MoveTrainSlow);
         Assert.True(Bus_Move_fast.MoveBus);
