@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class ShowModelButton : MonoBehaviour
 {
@@ -6,7 +7,17 @@ public class ShowModelButton : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
+        GetComponent<Button>().onClick.AddListener(HandleButtonClick);
+    }
+
+    public void SetObjectToShow(Transform objectToShow)
+    {
+        this.objectToShow = objectToShow;
+    }
+
+    private void HandleButtonClick()
+    {
+        FindObjectOfType<ShowModelController>().EnableModel(objectToShow);
     }
 
     // Update is called once per frame

@@ -18,6 +18,8 @@ public class ShowModelUi : MonoBehaviour
     private void CreateButtonForModel(Transform model)
     {
         var button = Instantiate(buttonPrefab);
+        button.transform.SetParent(transform, false);
+        button.SetObjectToShow(model);
     }
     // Update is called once per frame
     void Update()

@@ -108,7 +108,7 @@ public static class Scenes
         models.AddComponent<ShowModelController>();
         Many("Model", 3, models, true);
         var modelUi = Obj("ShowModelUi").AddComponent<ShowModelUi>();
-        var modelButton = Host.Prefab("ShowModelButton").AddComponent<ShowModelButton>();
+        var modelButton = ButtonPrefab("ShowModelButton").AddComponent<ShowModelButton>();
         typeof(ShowModelUi).GetField("buttonPrefab", BindingFlags.NonPublic | BindingFlags.Instance)
             .SetValue(modelUi, modelButton);
 

@@ -213,9 +213,9 @@ public class HomeTests : GameTest
         Load("GameStart");
         Assert.True(Active("Model1"));
         Assert.False(Active("Model2"));
-        Assert.Equal(3, Host.AllObjects.Count(o => o.GetComponent<ShowModelButton>() != null));
+        Assert.Equal(3, Obj("ShowModelUi").GetComponentsInChildren<ShowModelButton>().Length);
 
-        Do("click ShowModelController.EnableModel Model3");
+        Do("press ShowModelUi 2");
 
         Assert.True(Active("Model3"));
         Assert.False(Active("Model1"));
