@@ -137,6 +137,11 @@ public static class Commands
             return;
         }
         string name = target.Substring(dot + 1);
+        if (PaidOnly(type, name))
+        {
+            Console.WriteLine("click: " + target + " comes only with a paid purchase (IAPManager.ProcessPurchase)");
+            return;
+        }
         MethodInfo method = null;
         int arity = arg == null ? 0 : 1;
         foreach (MethodInfo candidate in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
@@ -176,6 +181,24 @@ public static class Commands
         {
             ExceptionDispatchInfo.Capture(e.InnerException).Throw();
         }
+    }
+
+    /// <summary>
+    /// What a purchase grants: the game reaches it only from IAPManager.ProcessPurchase, once the
+    /// store says the purchase was paid, so a click does not.
+    /// </summary>
+    static bool PaidOnly(Type type, string name)
+    {
+        if (type == typeof(GameManager))
+        {
+            return name.StartsWith("buy", StringComparison.Ordinal) || name.StartsWith("UpGrade", StringComparison.Ordinal)
+                || name == "ReliveCountDown";
+        }
+        if (type == typeof(PlayerSelection))
+        {
+            return name.StartsWith("specialPlayer", StringComparison.Ordinal);
+        }
+        return type == typeof(IAPManager) && name == "TestUnlockButton";
     }
 
     /// <summary>

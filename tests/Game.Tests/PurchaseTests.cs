@@ -15,7 +15,7 @@ public class PurchaseTests : GameTest
         Load("GameStart");
 
         Do("click IAPManager.Buy750000Coins", "click IAPManager.Buy750Gems", "click IAPManager.BuyUpgrade1",
-            "click IAPManager.BuyPlayer3");
+            "click IAPManager.BuyPlayer3", "click GameManager.buyVaultOfCoins", "click PlayerSelection.specialPlayer2 6");
 
         Assert.Equal(50, PlayerPrefs.GetInt("SavedCoins"));
         Assert.False(PlayerPrefs.HasKey("SavedGems"));
