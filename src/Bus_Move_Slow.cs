@@ -308,10 +308,10 @@ public class Bus_Move_Slow : MonoBehaviour
                     Invoke("GBI", 12f);
                 }
             }
-            else
+            if (transform.position == Bumper[current].position)
             {
-                // Cycles through the waypoints with wrap-around, e.g. 4 bumpers gives 0, 1, 2, 3,
-                // 0. An empty array throws DivideByZeroException.
+                // On arrival, cycles through the waypoints with wrap-around, e.g. 4 bumpers gives
+                // 0, 1, 2, 3, 0. An empty array throws DivideByZeroException.
                 current = (current + 1) % Bumper.Length;
             }
         }

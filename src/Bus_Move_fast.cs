@@ -310,10 +310,11 @@ public class Bus_Move_fast : MonoBehaviour
                     Invoke("GBI", 12f);
                 }
             }
-            else
+            if (transform.position == Bumper[current].position)
             {
-                // Wraps to 0 after the last waypoint, e.g. with 3 bumpers: 0, 1, 2, 0. An empty
-                // Bumper array throws DivideByZeroException here.
+                // On arrival, moves to the next waypoint and wraps to 0 after the last one, e.g.
+                // with 3 bumpers: 0, 1, 2, 0. An empty Bumper array throws DivideByZeroException
+                // here.
                 current = (current + 1) % Bumper.Length;
             }
         }

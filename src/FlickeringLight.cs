@@ -6,8 +6,8 @@ public class FlickeringLight : MonoBehaviour
 {
     public float distanceFlicker = 40.0f;
     Light FlickerLight;
-    float minWaitTme;
-    float maxWaitTime;
+    float minWaitTme = 0.1f;
+    float maxWaitTime = 0.5f;
     public bool shouldFlicker;
     public static FlickeringLight Instance { get; set; }
 
@@ -47,13 +47,16 @@ public class FlickeringLight : MonoBehaviour
     {
         if (GameManager.Instance.isGameStarted)
         {
-            // playerIndex is tested first so the && never reads the null transform.
-            if (playerIndex == 0 && Vector3.Distance(transform.position, Player1.position) < distanceFlicker)
+            // playerIndex is tested first so the && never reads the null transform. The flashing
+            // starts once, the first frame the player is near.
+            if (playerIndex == 0 && !shouldFlicker && Vector3.Distance(transform.position, Player1.position) < distanceFlicker)
             {
+                shouldFlicker = true;
                 StartCoroutine(Flashing());
             }
-            if (playerIndex == 1 && Vector3.Distance(transform.position, Player2.position) < distanceFlicker)
+            if (playerIndex == 1 && !shouldFlicker && Vector3.Distance(transform.position, Player2.position) < distanceFlicker)
             {
+                shouldFlicker = true;
                 StartCoroutine(Flashing());
             }
         }

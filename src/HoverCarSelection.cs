@@ -30,6 +30,7 @@ public class HoverCarSelection : MonoBehaviour
     {
      if (PlayerPrefs.HasKey("hoverIndex"))
      {
+          HoverIndex = PlayerPrefs.GetInt("hoverIndex");
           Hovers[PlayerPrefs.GetInt("hoverIndex")].SetActive(true);
           Buttons[PlayerPrefs.GetInt("hoverIndex")].SetActive(true); 
             
@@ -220,6 +221,7 @@ public class HoverCarSelection : MonoBehaviour
                 if(PlayerPrefs.GetInt("isGift")==0)
                 {
                     PlayerPrefs.SetInt("SavedCoins", PlayerPrefs.GetInt("SavedCoins") - 9500);
+                    ShopCoinText.text = PlayerPrefs.GetInt("SavedCoins").ToString("0");
                 } else
                 {
                     CoinsFinishDialogue.SetActive(true);
@@ -249,8 +251,10 @@ public class HoverCarSelection : MonoBehaviour
                 ButtonIndex = ButtonNumber;
                 PlayerPrefs.SetInt("hoverIndex", ButtonNumber);
                 PlayerPrefs.SetInt("specialHover2Bought", 1);
+                SpecialHover2Bought = true;
                 Lock[1].SetActive(false);
                 PlayerPrefs.SetInt("SavedCoins", PlayerPrefs.GetInt("SavedCoins") - 9500);
+                ShopCoinText.text = PlayerPrefs.GetInt("SavedCoins").ToString("0");
             }
             else
             {

@@ -595,6 +595,7 @@ public class PlayerMotor : MonoBehaviour
         }
 
         // Resumes the run at the base speed that Crash set to zero.
+        iamdead = false;
         isRunning = true;
         speed = 30;
 

@@ -439,8 +439,11 @@ public class PowerUpManager : MonoBehaviour
         normalSpeed = 30f;
         normalModifier = 3;
         Debug.Log("Ting Tong" + normalModifier);
-        // Fly and jet return the camera to whatever offset it had at the moment of this pickup.
-        normalCameraOffset = cameramotor.offset;
+        // Fly and jet return the camera to the offset it had at the last pickup made out of flight.
+        if (cameramotor.offset != desiredCameraOffset)
+        {
+            normalCameraOffset = cameramotor.offset;
+        }
 
 
     }

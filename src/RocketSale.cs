@@ -65,8 +65,7 @@ public class RocketSale : MonoBehaviour
     }
     void Start()
     {
-        // The label shows the balance at scene start only; nothing in this class rewrites
-        // ShopCoinText afterwards.
+        // The label shows the balance at scene start; a coin purchase below rewrites it.
         totalCoins = PlayerPrefs.GetInt("SavedCoins");
 
         ShopCoinText.text = totalCoins.ToString("0");
@@ -245,6 +244,7 @@ public class RocketSale : MonoBehaviour
                 Lock[0].SetActive(false);
 
                 PlayerPrefs.SetInt("SavedCoins", PlayerPrefs.GetInt("SavedCoins") - 10500);
+                ShopCoinText.text = PlayerPrefs.GetInt("SavedCoins").ToString("0");
 
             }
             else
@@ -284,6 +284,7 @@ public class RocketSale : MonoBehaviour
                 Lock[1].SetActive(false);
 
                 PlayerPrefs.SetInt("SavedCoins", PlayerPrefs.GetInt("SavedCoins") - 9500);
+                ShopCoinText.text = PlayerPrefs.GetInt("SavedCoins").ToString("0");
             }
             else
             {

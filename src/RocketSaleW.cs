@@ -329,6 +329,7 @@ public class RocketSaleW : MonoBehaviour
                 Lock[2].SetActive(false);
 
                 PlayerPrefs.SetInt("SavedCoins", PlayerPrefs.GetInt("SavedCoins") - 10500);
+                ShopCoinText.text = PlayerPrefs.GetInt("SavedCoins").ToString("0");
 
             }
             else
@@ -368,6 +369,7 @@ public class RocketSaleW : MonoBehaviour
                 Lock[3].SetActive(false);
 
                 PlayerPrefs.SetInt("SavedCoins", PlayerPrefs.GetInt("SavedCoins") - 9500);
+                ShopCoinText.text = PlayerPrefs.GetInt("SavedCoins").ToString("0");
             }
             else
             {

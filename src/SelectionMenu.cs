@@ -26,7 +26,7 @@ public class SelectionMenu : MonoBehaviour
     void setShopMenu()
     {
         int i = 0;
-        foreach (Transform child in shopContainer)
+        foreach (Transform child in shopbuttonContainer)
         {
             // For example, a mask of 5 (binary 101) unlocks items 0 and 2. Unlocked items hide
             // child 1, and locked ones show ItemPrices[i], so ItemPrices needs an entry per child.

@@ -71,19 +71,19 @@ public class ShopMenu : MonoBehaviour
     {
         Debug.Log("Index" + index);
         players[index].SetActive(true);
-        if (index == (index - 1))
+        if ((index - 1) >= 0)
         {
             players[index - 1].SetActive(false);
         }
-        if (index == (index + 1))
+        if ((index + 1) < players.Length)
         {
             players[index + 1].SetActive(false);
         }
-        if (index == (index - 2))
+        if ((index - 2) >= 0)
         {
             players[index - 2].SetActive(false);
         }
-        if (index == (index + 2))
+        if ((index + 2) < players.Length)
         {
             players[index + 2].SetActive(false);
         }

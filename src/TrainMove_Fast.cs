@@ -234,9 +234,10 @@ public class TrainMove_Fast : MonoBehaviour
             }
         }
         
-        else
+        if(transform.position==Bumper[current].position)
         {
-            // Wraps back to the first waypoint. For example, with 3 waypoints, 2 becomes 0.
+            // On arrival, moves to the next waypoint and wraps back to the first one. For example,
+            // with 3 waypoints, 2 becomes 0.
             current = (current + 1) % Bumper.Length;      
         }
        

@@ -224,9 +224,10 @@ public class TrainMove_Slow : MonoBehaviour
         
            
             
-        else
+        if(transform.position==Bumper[current].position)
         {
-            // Modulo keeps current inside Bumper. For example, with 4 waypoints, 3 becomes 0.
+            // On arrival, moves to the next waypoint; modulo keeps current inside Bumper. For
+            // example, with 4 waypoints, 3 becomes 0.
             current = (current + 1) % Bumper.Length;      
         }
         }

@@ -152,12 +152,29 @@ public class HomeTests : GameTest
     }
 
     [Fact]
+    public void A_saved_bridge_hover_shows_the_bridge_and_a_bought_special_hover_is_paid_once()
+    {
+        PlayerPrefs.SetInt("SavedCoins", 19000);
+        PlayerPrefs.SetInt("hoverIndex", 3);
+        Load("GameStart");
+        Assert.True(Active("Hover4"));
+        Assert.True(Active("HoverBridge"));
+
+        Do("click HoverCarSelection.specialHover2 4");
+        Assert.Equal(9500, PlayerPrefs.GetInt("SavedCoins"));
+        Assert.False(Active("HoverLock2"));
+        Do("click HoverCarSelection.specialHover2 4");
+        Assert.Equal(9500, PlayerPrefs.GetInt("SavedCoins"));
+        Assert.Equal(4, PlayerPrefs.GetInt("hoverIndex"));
+    }
+
+    [Fact]
     public void The_selection_menu_shows_prices_and_unlocks_an_item_the_coins_cover()
     {
         PlayerPrefs.SetInt("SavedCoins", 250);
         Load("GameStart");
-        Assert.False(Active("ShopItem1Price"));
-        Assert.Equal("100", Text("ShopItem2Price"));
+        Assert.False(Active("ShopItemButton1Price"));
+        Assert.Equal("100", Text("ShopItemButton2Price"));
 
         Do("click SelectionMenu.selectionMenu 3");
         Assert.True(Active("ShopItem1"));
@@ -178,6 +195,7 @@ public class HomeTests : GameTest
 
         Do("press ShopButtons 1");
         Assert.True(Active("ShopPlayer4"));
+        Assert.False(Active("ShopPlayer2"));
 
         Obj("Model1").transform.position = new Vector3(3, 0, 4);
         Do("click ShopMenu.LookAtMenu Model1");

@@ -143,6 +143,23 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void A_pickup_taken_in_flight_still_lets_the_camera_come_back_down()
+    {
+        PlayerMotor runner = StartRun();
+        CameraMotor camera = Object.FindObjectOfType<CameraMotor>();
+        Vector3 groundOffset = camera.offset;
+        PutAhead("PowerUp_Fly", 3f);
+        Do("wait 3");
+        Obj("PowerUp_Magnet").transform.position = runner.transform.position + new Vector3(0, 0, 3);
+        Do("wait 0.5");
+        Assert.True(PowerUp_Magnet.isMagnet);
+
+        Do("wait 10");
+        Assert.False(Active("speedPURocket"));
+        Assert.Equal(groundOffset, camera.offset);
+    }
+
+    [Fact]
     public void A_coin_upgrade_costs_7500_and_the_next_run_uses_the_longer_length()
     {
         PlayerPrefs.SetInt("SavedCoins", 8000);
@@ -237,6 +254,12 @@ public class RunTests : GameTest
         Do("wait 5");
         Assert.True(Game.isGameStarted);
 
+        // The relive clears the crash, so a hover taken now shows.
+        PutAhead("PowerUp_AutoPilot", 3f);
+        Do("wait 0.5");
+        Assert.Contains("Hover", runner.GetComponent<Animator>().Triggers);
+        Do("wait 9");
+
         // The second death counts down again from the start and saves no coin twice.
         PutAhead("Barricade", 3f);
         Do("wait 0.3");
@@ -286,6 +309,29 @@ public class RunTests : GameTest
         Assert.False(Active("Bus_Move_Slow"));
     }
 
+    [Theory]
+    [InlineData("TrainMove_Fast")]
+    [InlineData("Bus_Move_fast")]
+    [InlineData("Bus_Move_Slow")]
+    public void A_started_mover_drives_on_to_each_waypoint_as_it_arrives(string mover)
+    {
+        StartRun();
+        Transform moving = Obj(mover).transform;
+        Vector3 last = Obj(mover + " Bumper3").transform.position;
+
+        // All three waypoints lie back along its lane: it never turns until the last one.
+        float z = moving.position.z;
+        for (int frame = 0; frame < 60 * 20 && moving.position != last; frame++)
+        {
+            Host.Frame(1f / 60f);
+            Assert.True(moving.position.z <= z);
+            z = moving.position.z;
+        }
+        Assert.Equal(last, moving.position);
+        Do("wait 0.5");
+        Assert.True(moving.position.z > last.z);
+    }
+
     [Fact]
     public void Props_animate_and_sound_as_the_runner_passes()
     {
@@ -303,16 +349,17 @@ public class RunTests : GameTest
         Assert.True(Obj("TriggerBirdFly").GetComponent<TriggerBirdFly>().MoveBus);
         Assert.True(runner.isRunning);
 
-        // Near the runner of a started game, the light flickers.
+        // Near the runner of a started game, the light flickers, every 0.1 to 0.5 s.
         Do("wait 1");
         Light light = Obj("FlickeringLight").GetComponent<Light>();
-        bool wentOff = false;
-        for (int frame = 0; frame < 10; frame++)
+        int toggles = 0;
+        for (int frame = 0; frame < 120; frame++)
         {
+            bool wasEnabled = light.enabled;
             Host.Frame(1f / 60f);
-            wentOff |= !light.enabled;
+            toggles += light.enabled != wasEnabled ? 1 : 0;
         }
-        Assert.True(wentOff);
+        Assert.InRange(toggles, 3, 20);
     }
 
     [Fact]
