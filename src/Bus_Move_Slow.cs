@@ -165,7 +165,7 @@ public class Bus_Move_Slow : MonoBehaviour
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
                     // Queued on every frame the bus moves, so it is hidden 12 s after the first
                     // moving frame.
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -175,7 +175,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player2.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -185,7 +185,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player3.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -195,7 +195,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player4.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -205,7 +205,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player5.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -215,7 +215,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player6.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -225,7 +225,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player7.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -235,7 +235,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player8.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -245,7 +245,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player9.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -255,7 +255,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player10.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -265,7 +265,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player11.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -275,7 +275,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player12.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -285,7 +285,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player13.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -295,7 +295,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player14.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -305,7 +305,7 @@ public class Bus_Move_Slow : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player15.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
             if (transform.position == Bumper[current].position)
@@ -320,7 +320,7 @@ public class Bus_Move_Slow : MonoBehaviour
     /// <summary>
     /// Deactivation keeps the object in the scene for reuse.
     /// </summary>
-    void GBI()
+    void Deactivate()
     {
         gameObject.SetActive(false);
     }

@@ -167,7 +167,7 @@ public class Bus_Move_fast : MonoBehaviour
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
                     // Queued again on every moving frame, so the first queued call hides the bus
                     // 12 s after movement began.
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -177,7 +177,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player2.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -187,7 +187,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player3.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -197,7 +197,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player4.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -207,7 +207,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player5.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -217,7 +217,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player6.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -227,7 +227,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player7.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -237,7 +237,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player8.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -247,7 +247,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player9.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -257,7 +257,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player10.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -267,7 +267,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player11.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -277,7 +277,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player12.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -287,7 +287,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player13.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -297,7 +297,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player14.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
 
@@ -307,7 +307,7 @@ public class Bus_Move_fast : MonoBehaviour
                 if (Vector3.Distance(transform.position, Player15.position) < playerDistance)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                    Invoke("GBI", 12f);
+                    Invoke("Deactivate", 12f);
                 }
             }
             if (transform.position == Bumper[current].position)
@@ -324,7 +324,7 @@ public class Bus_Move_fast : MonoBehaviour
     /// Deactivates rather than destroys, so the object and its state remain and it can be
     /// re-enabled.
     /// </summary>
-    void GBI()
+    void Deactivate()
     {
         gameObject.SetActive(false);
     }

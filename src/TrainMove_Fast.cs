@@ -1,8 +1,8 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 /// <summary>
-/// Moves this object toward a waypoint once the shared MoveBird flag is set and the chosen player
-/// is within range. It deactivates itself 12 seconds after it first moves.
+/// Moves this object toward a waypoint once the shared MoveTrainFast flag is set and the chosen
+/// player is within range. It deactivates itself 12 seconds after it first moves.
 /// </summary>
 public class TrainMove_Fast : MonoBehaviour
 {
@@ -46,7 +46,7 @@ public class TrainMove_Fast : MonoBehaviour
     /// Static, so one trigger starts every TrainMove_Fast in the scene at once. TriggerBus and
     /// TriggerTrain also set it.
     /// </summary>
-    public static bool MoveBird{get;set;}
+    public static bool MoveTrainFast{get;set;}
     public bool deadLock { get; set; }
 
     /// <summary>
@@ -150,87 +150,87 @@ public class TrainMove_Fast : MonoBehaviour
         {
             gameObject.SetActive(false);
         }
-        if(MoveBird==true)
+        if(MoveTrainFast==true)
         {
-            // Each frame in range schedules another GBI call. The first one fires 12 seconds after
-            // the first frame in range, so the object disappears on that schedule however long it
-            // stays in range.
+            // Each frame in range schedules another Deactivate call. The first one fires 12 seconds
+            // after the first frame in range, so the object disappears on that schedule however
+            // long it stays in range.
             if(playerIndex==0 && Vector3.Distance(transform.position,Player1.position)<playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==1 && Vector3.Distance(transform.position,Player2.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==2 && Vector3.Distance(transform.position,Player3.position)< playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==3 && Vector3.Distance(transform.position,Player4.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==4 && Vector3.Distance(transform.position,Player5.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==5 && Vector3.Distance(transform.position,Player6.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==6 && Vector3.Distance(transform.position,Player7.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==7 && Vector3.Distance(transform.position,Player8.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==8 && Vector3.Distance(transform.position,Player9.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==9 && Vector3.Distance(transform.position,Player10.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==10 && Vector3.Distance(transform.position,Player11.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==11 && Vector3.Distance(transform.position,Player12.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==12 && Vector3.Distance(transform.position,Player13.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==13 && Vector3.Distance(transform.position,Player14.position) < playerDistance)
         {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
         }
         if(playerIndex==14)
         {
             if(Vector3.Distance(transform.position,Player15.position) < playerDistance)
             {
                 transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                Invoke("GBI",12);
+                Invoke("Deactivate",12);
             }
         }
         
@@ -247,7 +247,7 @@ public class TrainMove_Fast : MonoBehaviour
     /// <summary>
     /// Invoked by name from Update, so renaming this method breaks the delayed deactivation.
     /// </summary>
-    void GBI()
+    void Deactivate()
     {
         gameObject.SetActive(false);
 
@@ -261,7 +261,7 @@ public class TrainMove_Fast : MonoBehaviour
         Debug.Log("I am in move train");
         if (other.tag == "Player")
         {
-            MoveBird = true;
+            MoveTrainFast = true;
         }
     }
     private void OnCollisionEnter(Collision col)
@@ -275,7 +275,7 @@ public class TrainMove_Fast : MonoBehaviour
     /// Sets the static flag, so it starts or stops every instance, not just this one.
     /// </summary>
     public void Moveit(bool check){
-        MoveBird = check;
+        MoveTrainFast = check;
         Debug.Log("I am in move train");
     }
 }

@@ -143,81 +143,81 @@ public class TrainMove_Slow : MonoBehaviour
             if(playerIndex==0 && Vector3.Distance(transform.position,Player1.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            // Each call queues one more GBI 12 seconds ahead, so deactivation follows 12 seconds
-            // after the first frame in range.
-            Invoke("GBI",12);
+            // Each call queues one more Deactivate 12 seconds ahead, so deactivation follows 12
+            // seconds after the first frame in range.
+            Invoke("Deactivate",12);
             }
             if(playerIndex==1 && Vector3.Distance(transform.position,Player2.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==2 && Vector3.Distance(transform.position,Player3.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==3 && Vector3.Distance(transform.position,Player4.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==4 && Vector3.Distance(transform.position,Player5.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==5 && Vector3.Distance(transform.position,Player6.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==6 && Vector3.Distance(transform.position,Player7.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==7 && Vector3.Distance(transform.position,Player8.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==8 && Vector3.Distance(transform.position,Player9.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==9 && Vector3.Distance(transform.position,Player10.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==10 && Vector3.Distance(transform.position,Player11.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==11 && Vector3.Distance(transform.position,Player12.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==12 && Vector3.Distance(transform.position,Player13.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==13 && Vector3.Distance(transform.position,Player14.position)<playerDistance)
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",12);
+            Invoke("Deactivate",12);
             }
             if(playerIndex==14)
             {
                 if(Vector3.Distance(transform.position,Player15.position)<playerDistance)
                 {
                transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-                Invoke("GBI",12);
+                Invoke("Deactivate",12);
                 }
             }
         
@@ -235,9 +235,9 @@ public class TrainMove_Slow : MonoBehaviour
         
     }
     /// <summary>
-    /// Called by name through Invoke, so the name must stay GBI.
+    /// Called by name through Invoke, so the name must match the Invoke strings.
     /// </summary>
-    void GBI()
+    void Deactivate()
     {
         gameObject.SetActive(false);
 

@@ -75,7 +75,7 @@ public class TriggerBirdFly : MonoBehaviour
             {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
             // Deactivates 6 seconds after the first frame in range, half the trains' delay.
-            Invoke("GBI",6);
+            Invoke("Deactivate",6);
             }
             if(playerIndex==1)
             {
@@ -83,7 +83,7 @@ public class TriggerBirdFly : MonoBehaviour
                 if(Vector3.Distance(transform.position,Player2.position)<playerDistance)
                 {
             transform.position = Vector3.MoveTowards(transform.position, Bumper[current].position, speed * Time.deltaTime);
-            Invoke("GBI",6);
+            Invoke("Deactivate",6);
                 }
             }
         }
@@ -95,7 +95,7 @@ public class TriggerBirdFly : MonoBehaviour
         }
         
     }
-    void GBI()
+    void Deactivate()
     {
         gameObject.SetActive(false);
 

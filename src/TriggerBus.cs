@@ -21,7 +21,7 @@ public class TriggerBus : MonoBehaviour
         Debug.Log("I ma in bustrigger");
         if (other.tag == "Player")
         {
-            TrainMove_Fast.MoveBird = true;
+            TrainMove_Fast.MoveTrainFast = true;
             TrainMove_Slow.MoveTrainSlow = true;
             Bus_Move_fast.MoveBus = true;
             Bus_Move_Slow.MoveBusSlow = true;

@@ -21,7 +21,7 @@ public class TriggerTrain : MonoBehaviour
         Debug.Log("I ma in traintrigger");
         if (other.tag == "Player")
         {
-            TrainMove_Fast.MoveBird = true;
+            TrainMove_Fast.MoveTrainFast = true;
             TrainMove_Slow.MoveTrainSlow = true;
             ActivateTrain.Activate = true;
             Bus_Move_fast.MoveBus =false;

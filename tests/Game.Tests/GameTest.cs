@@ -22,7 +22,7 @@ public abstract class GameTest : IDisposable
         Advertisement.Requests.Clear();
         IAPManager.isRelive = false;
         PowerUp_Magnet.isMagnet = false;
-        TrainMove_Fast.MoveBird = false;
+        TrainMove_Fast.MoveTrainFast = false;
         TrainMove_Slow.MoveTrainSlow = false;
         Bus_Move_fast.MoveBus = false;
         Bus_Move_Slow.MoveBusSlow = false;

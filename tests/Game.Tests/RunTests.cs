@@ -296,7 +296,7 @@ public class RunTests : GameTest
         Do("wait 0.2");
         Assert.False(Active("ActivateTrain"));
 
-        Assert.True(TrainMove_Fast.MoveBird);
+        Assert.True(TrainMove_Fast.MoveTrainFast);
         Assert.True(TrainMove_Slow.MoveTrainSlow);
         Assert.True(Bus_Move_fast.MoveBus);
         Assert.True(Bus_Move_Slow.MoveBusSlow);
