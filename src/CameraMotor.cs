@@ -91,7 +91,6 @@ public class CameraMotor : MonoBehaviour
             if (checkground)
             {
 
-                Vector3 pos1 = desiredPosition;
                 transform.position = Vector3.Lerp(transform.position, desiredPosition, 1.2f);
                 dontinterfere = false;
 
@@ -106,11 +105,8 @@ public class CameraMotor : MonoBehaviour
         {
             Debug.Log("Moti");
 
-            Vector3 pos = desiredPosition;
-
-
             // Moves 30% of the remaining distance toward desiredPosition each frame.
-            transform.position = Vector3.Lerp(transform.position, pos, 0.3f);
+            transform.position = Vector3.Lerp(transform.position, desiredPosition, 0.3f);
         }
 
 
@@ -131,8 +127,6 @@ public class CameraMotor : MonoBehaviour
 
         if (!IsJumping)
         {
-            Vector3 pos = desiredPosition;
-
             transform.position = Vector3.Lerp(transform.position, desiredPosition, 1.2f);
 
             // Eases 20% per frame toward the fixed 35° tilt.

@@ -6,7 +6,7 @@ public class FoodPickUp : MonoBehaviour
 {
     public float minRotRange = 3.0f;
   
-    public float maxRotRange = 06.0f;
+    public float maxRotRange = 6.0f;
     private float Degree;
     public GameObject Spark;
 

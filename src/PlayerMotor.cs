@@ -565,10 +565,8 @@ public class PlayerMotor : MonoBehaviour
         Vector3 position = transform.position;
         // Picks the tagged spawner closest to the player by squared distance. FirstOrDefault
         // yields null when none carry the tag.
-        GameObject nearestSafeSpawnner = GameObject.FindGameObjectsWithTag("SafeSpawnner")
+        safespawnner = GameObject.FindGameObjectsWithTag("SafeSpawnner")
             .OrderBy(o => (o.transform.position - position).sqrMagnitude).FirstOrDefault();
-
-            safespawnner = nearestSafeSpawnner;
 
         Debug.Log("Safespawnner  " + safespawnner);
 
@@ -582,13 +580,13 @@ public class PlayerMotor : MonoBehaviour
             transform.position = safespawnner.transform.position;
         }
 
-        if (safespawnner.transform.position.x == -2.5)
+        if (safespawnner.transform.position.x == -LANE_DISTANCE)
         {
             desiredLane = 0;
             transform.position = safespawnner.transform.position;
         }
 
-        if (safespawnner.transform.position.x == 2.5)
+        if (safespawnner.transform.position.x == LANE_DISTANCE)
         {
             desiredLane = 2;
             transform.position = safespawnner.transform.position;

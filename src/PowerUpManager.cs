@@ -144,7 +144,7 @@ public class PowerUpManager : MonoBehaviour
         // same time.
         if (timeLeft1 < 0 && timeLeft2 < 0 && timeLeft3 < 0 && timeLeft4 < 0 && timeLeft5 < 0)
         {
-            theGameManager.modifierScore = 3;
+            theGameManager.modifierScore = normalModifier;
         }
         // Death forces the base multiplier. Every branch below skips while dead, so nothing
         // overrides it this frame.

@@ -26,7 +26,7 @@ public class ShopMenu : MonoBehaviour
         Sprite[] thumbnail = Resources.LoadAll<Sprite>("Levels");
         foreach (Sprite sprite in thumbnail)
         {
-            GameObject theButton = Instantiate(levelButtonPrefab) as GameObject;
+            GameObject theButton = Instantiate(levelButtonPrefab);
             theButton.GetComponent<Image>().sprite = sprite;
             // Passing false keeps the prefab's local layout instead of its world position.
             theButton.transform.SetParent(levelButtonContainer.transform, false);
@@ -43,7 +43,7 @@ public class ShopMenu : MonoBehaviour
         Sprite[] shopthumbnail = Resources.LoadAll<Sprite>("Player");
         foreach (Sprite shopsprite in shopthumbnail)
         {
-            GameObject shopButton = Instantiate(shopButtonPrefab) as GameObject;
+            GameObject shopButton = Instantiate(shopButtonPrefab);
             shopButton.GetComponent<Image>().sprite = shopsprite;
             shopButton.transform.SetParent(shopButtonContainer.transform, false);
             i++;

@@ -16,12 +16,12 @@ namespace ZenvoFen
 
         void OnPreCull()
         {
-            float aV = cam.aspect;
-            float newFovD = cam.fieldOfView;
-            float currentWidth = Mathf.Tan(Mathf.Deg2Rad * newFovD * 0.5f) * aV;
+            float aspect = cam.aspect;
+            float currentFov = cam.fieldOfView;
+            float currentWidth = Mathf.Tan(Mathf.Deg2Rad * currentFov * 0.5f) * aspect;
 
             // Widened by cullH: 60° with 0.2 gives 72°.
-            float extendedFOV = newFovD * (1f + cullH);
+            float extendedFOV = currentFov * (1f + cullH);
             float newWidth = Mathf.Tan(Mathf.Deg2Rad * extendedFOV * 0.5f);
             // Keeps the current horizontal extent, so only the vertical cull range grows.
             float newAspect = currentWidth / newWidth;
